@@ -1,0 +1,13 @@
+using UnityEngine;
+
+namespace RunForMoney
+{
+    /// <summary>
+    /// Implementations return a new transform. GetAnchor parents, scales and positions it
+    /// afterwards.
+    /// </summary>
+    public abstract class UIBaseAnchor
+    {
+        public abstract Transform CreateAnchor(string anchorName, Camera targetCamera);
+    }
+}

@@ -1,0 +1,31 @@
+using UnityEngine;
+
+namespace SyreVik.Framework.UI
+{
+    public class UIAnimationSlideInR:BaseUIAnimation
+    {
+        public UIAnimationSlideInR (GameObject target):base(target)
+        {
+        }
+        
+        public override void Play (float duration)
+        {
+            if(mTarget == null)
+            {
+                Debug.LogWarning("Play UIAnimation failed. target is null.");
+                return;
+            }
+
+            Vector3 orginalPos = mTarget.transform.localPosition;
+            Vector3 startPos   = orginalPos;
+            // The start x of 650 is fixed regardless of screen width. The tween returns to the
+            // position read when Play was called, so that must be the resting position.
+            startPos.x = 650;
+            mTarget.transform.localPosition = startPos;
+
+            TweenPosition tweenPos = TweenPosition.Begin(mTarget, duration, orginalPos);
+            tweenPos.eventReceiver = mEventListener;
+            tweenPos.callWhenFinished = mEventMethodName;
+        }
+    }
+}

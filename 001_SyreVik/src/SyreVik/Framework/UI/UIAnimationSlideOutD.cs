@@ -1,0 +1,30 @@
+using UnityEngine;
+
+namespace SyreVik.Framework.UI
+{
+    public class UIAnimationSlideOutD:BaseUIAnimation
+    {
+        public UIAnimationSlideOutD (GameObject target):base(target)
+        {
+        }
+        
+        public override void Play (float duration)
+        {
+            if(mTarget == null)
+            {
+                Debug.LogWarning("Play UIAnimation failed. target is null.");
+                return;
+            }
+
+            Vector3 orginalPos = mTarget.transform.localPosition;
+            Vector3 endPos   = orginalPos;
+            // Ends at y = -1200 and stays there. UIBasePanel resets the position only after the
+            // hide completes.
+            endPos.y = -1200;
+
+            TweenPosition tweenPos = TweenPosition.Begin(mTarget, duration, endPos);
+            tweenPos.eventReceiver = mEventListener;
+            tweenPos.callWhenFinished = mEventMethodName;
+        }
+    }
+}
