@@ -22,7 +22,7 @@ public class AiStateMachine : MonoBehaviour {
 
 	private void Update() {
 		// No state updates or transitions happen outside PLAYING.
-		if (GameManager.Instance.State != GameState.PLAYING) {
+		if (GameManager.Instance.State != GameManager.GameState.PLAYING) {
 			return;
 		}
 

@@ -1,5 +1,6 @@
 using UnityEngine;
 using RunForMoney;
+using SyreVik.Util;
 
 public class CutScenePanel : UIBasePanel {
 	const float CUT_SCENE_SPAWN_LENGTH = 1.0f;

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using RunForMoney;
+using SyreVik.Util;
 
 public class EnemyManager : MonoBehaviour {
     private const float ENEMY_SPAWN_TIME = 30.0f;
@@ -53,7 +54,7 @@ public class EnemyManager : MonoBehaviour {
     }
 
     private void Update() {
-        if (GameManager.Instance.State != GameState.RUNNING) {
+        if (GameManager.Instance.State != GameManager.GameState.PLAYING) {
             return;
         }
         mEnemySpawnTimer += Time.deltaTime;

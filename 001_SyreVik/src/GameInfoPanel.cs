@@ -92,7 +92,7 @@ public class GameInfoPanel : UIBasePanel {
 	void Update()
 	{
 		// The timer freezes when paused or stopped, because only the running state refreshes it.
-		if (GameManager.Instance.State != GameState.Running)
+		if (GameManager.Instance.State != GameManager.GameState.PLAYING)
 			return;
 		
 		mTimer.text = GameTool.TimeFormat(GameManager.Instance.TimeLeft);

@@ -1,5 +1,6 @@
 using UnityEngine;
 using RunForMoney;
+using SyreVik.Util;
 
 /// <summary>
 /// Shows the time-left alert and its value for a fixed time, then hides both again.

@@ -1,5 +1,6 @@
 using UnityEngine;
 using RunForMoney;
+using SyreVik.Util;
 
 /// <summary>
 /// Countdown overlay: numbered sprites stay hidden until the root animation reveals them one by

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using RunForMoney;
+using SyreVik.Util;
 
 public class MazeControlPanel : UIBasePanel {
 	private const float RUSH_COOL_DOWN = 30;
@@ -182,7 +183,7 @@ public class MazeControlPanel : UIBasePanel {
 			});
 		});
 		mCooldownLabelTimer = AlarmTimer.GetTimer(RushCooldownLabel.gameObject);
-		mCooldownLabelTimer.StartTimer(RUSH_COOL_DOWN, OnRushTimeTick, null);
+		mCooldownLabelTimer.StartTimer(RUSH_COOL_DOWN, null, OnRushTimeTick);
 	}
 	
 	public void OnRushTimeTick(float time, float totalTime){
@@ -213,7 +214,7 @@ public class MazeControlPanel : UIBasePanel {
 		mCooldownLabelTimer = AlarmTimer.GetTimer(RushCooldownLabel.gameObject);
 		// The label uses HIDE_COOL_DOWN, but the mask and timers use RUSH_COOL_DOWN. They agree
 		// only while both are 30.
-		mCooldownLabelTimer.StartTimer(HIDE_COOL_DOWN, OnRushTimeTick, null);
+		mCooldownLabelTimer.StartTimer(HIDE_COOL_DOWN, null, OnRushTimeTick);
 	}
 
 	private void SetImage(UIImageButton button, string spriteName){

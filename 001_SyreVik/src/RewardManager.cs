@@ -44,7 +44,7 @@ public class RewardManager : MonoBehaviour
 
     void Update()
     {
-        if( GameManager.Instance.State != GameState.PLAYING)
+        if( GameManager.Instance.State != GameManager.GameState.PLAYING)
             return;
 
         mRewardTimer += Time.deltaTime;

@@ -10,11 +10,11 @@ namespace RunForMoney
     {
         private const string DEFAULT_UI_CAMERA = "Camera";
 
-        private UIBaseAnchor mAnchor;
+        private SyreVik.Framework.UI.UIBaseAnchor mAnchor;
 
         private string mDefaultCameraName = DEFAULT_UI_CAMERA;
 
-        public UIAnchorCreator(string defaultCameraName, UIBaseAnchor baseAnchor)
+        public UIAnchorCreator(string defaultCameraName, SyreVik.Framework.UI.UIBaseAnchor baseAnchor)
         {
             if (baseAnchor == null)
             {

@@ -6,8 +6,7 @@ namespace RunForMoney
     /// Implementations return a new transform. GetAnchor parents, scales and positions it
     /// afterwards.
     /// </summary>
-    public abstract class UIBaseAnchor
+    public abstract class UIBaseAnchor : SyreVik.Framework.UI.UIBaseAnchor
     {
-        public abstract Transform CreateAnchor(string anchorName, Camera targetCamera);
     }
 }
