@@ -8,6 +8,7 @@ using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using RunForMoney;
+using SyreVik.CrossPromotion;
 using UnityEngine;
 
 public static class Program
@@ -18,15 +19,25 @@ public static class Program
         "PanelMazeControlOld", "PanelMazeControlNew", "PanelCutScene", "PausePanel", "TutorialPage", "TvPage"
     };
 
+    private static readonly AdServerStub sAdServer = new AdServerStub();
+
     public static int Main(string[] args)
     {
         int stage = args.Length > 0 ? int.Parse(args[0]) : 1;
         bool isMale = args.Length < 2 || args[1] != "female";
         StageInfo.ControlSetting control = args.Length > 2 && args[2] == "stick" ? StageInfo.ControlSetting.STICK : StageInfo.ControlSetting.BUTTON;
 
+        // The cross-promotion ad server stand-in, on a free port of this machine.
+        string adServerDir = System.IO.Path.Combine(AppContext.BaseDirectory, "adserver");
+        sAdServer.Start(System.IO.Path.Combine(adServerDir, "adlist.json"), System.IO.Path.Combine(adServerDir, "bundles"));
+        CrossPromotionSettings.AdServerIp = "127.0.0.1";
+        CrossPromotionSettings.AdServerPort = sAdServer.Port;
+        CrossPromotionSettings.AssetBundleServerUrl = "http://127.0.0.1:" + sAdServer.Port + "/";
+
         Resources.Table = GameResources.Load;
         EngineDriver.RegisterScene("GameScene", () => GameScene.Build(stage, isMale, control));
         Application.LoadLevel("GameScene");
+        EngineDriver.Advance(0.1f);
         Console.WriteLine("Stage " + stage + ", " + (isMale ? "male" : "female") + ", " + control + " control. Type 'help' for commands.");
 
         string line;
@@ -102,9 +113,19 @@ public static class Program
                     Console.WriteLine("= " + Show(result));
                 }
                 break;
+            case "adserver":
+                if (rest == "stop")
+                {
+                    sAdServer.Stop();
+                }
+                else
+                {
+                    Console.WriteLine("reports: " + string.Join(" | ", sAdServer.Reports));
+                }
+                break;
             case "help":
                 Console.WriteLine("wait SECONDS | click NAME | press NAME | release NAME | finger down|move X Y | finger up | hover NAME|none");
-                Console.WriteLine("gui BUTTON TEXT | state | call Namespace.Type.Member(args).Member... | quit");
+                Console.WriteLine("gui BUTTON TEXT | state | call Namespace.Type.Member(args).Member... | adserver reports|stop | quit");
                 break;
             default:
                 Console.WriteLine("unknown command: " + parts[0]);
