@@ -19,7 +19,7 @@ public static class Program
         "PanelMazeControlOld", "PanelMazeControlNew", "PanelCutScene", "PausePanel", "TutorialPage", "TvPage"
     };
 
-    private static readonly AdServerStub sAdServer = new AdServerStub();
+    public static readonly AdServerStub AdServer = new AdServerStub();
 
     public static int Main(string[] args)
     {
@@ -27,17 +27,8 @@ public static class Program
         bool isMale = args.Length < 2 || args[1] != "female";
         StageInfo.ControlSetting control = args.Length > 2 && args[2] == "stick" ? StageInfo.ControlSetting.STICK : StageInfo.ControlSetting.BUTTON;
 
-        // The cross-promotion ad server stand-in, on a free port of this machine.
-        string adServerDir = System.IO.Path.Combine(AppContext.BaseDirectory, "adserver");
-        sAdServer.Start(System.IO.Path.Combine(adServerDir, "adlist.json"), System.IO.Path.Combine(adServerDir, "bundles"));
-        CrossPromotionSettings.AdServerIp = "127.0.0.1";
-        CrossPromotionSettings.AdServerPort = sAdServer.Port;
-        CrossPromotionSettings.AssetBundleServerUrl = "http://127.0.0.1:" + sAdServer.Port + "/";
-
-        Resources.Table = GameResources.Load;
-        EngineDriver.RegisterScene("GameScene", () => GameScene.Build(stage, isMale, control));
-        Application.LoadLevel("GameScene");
-        EngineDriver.Advance(0.1f);
+        StartAdServer(AppContext.BaseDirectory);
+        Load(stage, isMale, control);
         Console.WriteLine("Stage " + stage + ", " + (isMale ? "male" : "female") + ", " + control + " control. Type 'help' for commands.");
 
         string line;
@@ -64,7 +55,26 @@ public static class Program
         return 0;
     }
 
-    private static void Run(string line)
+    /// <summary>The cross-promotion ad server stand-in on a free port of this machine, with the settings pointed at it.</summary>
+    public static void StartAdServer(string baseDirectory)
+    {
+        string adServerDir = System.IO.Path.Combine(baseDirectory, "adserver");
+        AdServer.Start(System.IO.Path.Combine(adServerDir, "adlist.json"), System.IO.Path.Combine(adServerDir, "bundles"));
+        CrossPromotionSettings.AdServerIp = "127.0.0.1";
+        CrossPromotionSettings.AdServerPort = AdServer.Port;
+        CrossPromotionSettings.AssetBundleServerUrl = "http://127.0.0.1:" + AdServer.Port + "/";
+    }
+
+    /// <summary>What Unity does at start: the resource table to Resources, then the game scene for the stage choice.</summary>
+    public static void Load(int stage, bool isMale, StageInfo.ControlSetting control)
+    {
+        Resources.Table = GameResources.Load;
+        EngineDriver.RegisterScene("GameScene", () => GameScene.Build(stage, isMale, control));
+        Application.LoadLevel("GameScene");
+        EngineDriver.Advance(0.1f);
+    }
+
+    public static void Run(string line)
     {
         string[] parts = line.Split(new[] { ' ' }, 2);
         string rest = parts.Length > 1 ? parts[1].Trim() : string.Empty;
@@ -116,11 +126,11 @@ public static class Program
             case "adserver":
                 if (rest == "stop")
                 {
-                    sAdServer.Stop();
+                    AdServer.Stop();
                 }
                 else
                 {
-                    Console.WriteLine("reports: " + string.Join(" | ", sAdServer.Reports));
+                    Console.WriteLine("reports: " + string.Join(" | ", AdServer.Reports));
                 }
                 break;
             case "help":
@@ -157,6 +167,11 @@ public static class Program
         {
             Console.WriteLine("reward: " + gm.RewardManager.Reward + " (" + gm.RewardManager.RewardPerSecond + "/s, bonus " + gm.RewardManager.BonusReward + ")");
         }
+        MazeControlPanel control = UnityEngine.Object.FindObjectOfType<MazeControlPanel>();
+        if (control != null && control.RushCooldownLabel.gameObject.activeSelf)
+        {
+            Console.WriteLine("skill cooldown: " + control.RushCooldownLabel.text);
+        }
         Character player = gm.Character;
         if (player != null)
         {
@@ -190,7 +205,7 @@ public static class Program
     }
 
     /// <summary>Evaluates a static member chain such as SyreVik.Framework.GameManager.GetFramework&lt;SyreVik.Framework.UIManager&gt;().ShowPanel("UIAdBoard", "AnchorCenter").</summary>
-    private static object Call(string text)
+    public static object Call(string text)
     {
         List<string> segments = Split(text, '.');
         Type type = null;
