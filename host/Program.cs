@@ -204,7 +204,7 @@ public static class Program
         return "[" + string.Join(", ", ((IEnumerable)value).Cast<object>().Select(Show)) + "]";
     }
 
-    /// <summary>Evaluates a static member chain such as SyreVik.Framework.GameManager.GetFramework&lt;SyreVik.Framework.UIManager&gt;().ShowPanel("UIAdBoard", "AnchorCenter").</summary>
+    /// <summary>Evaluates a static member chain such as SyreVik.Framework.GameManager.GetFramework&lt;SyreVik.Framework.UIManager&gt;().IsPanelOpen("UIAdBoard").</summary>
     public static object Call(string text)
     {
         List<string> segments = Split(text, '.');

@@ -37,6 +37,28 @@ public static class Start
         return GameManager.Instance;
     }
 
+    /// <summary>A playing round with no hunters: the spawn boxes are taken out before the countdown ends.</summary>
+    public static GameManager Calm(int stage = 1, bool isMale = true, StageInfo.ControlSetting control = StageInfo.ControlSetting.BUTTON)
+    {
+        Game(stage, isMale, control);
+        GameManager.Instance.Maze.SpawnSpots.Clear();
+        Program.Run("wait 13");
+        Assert.Equal(GameManager.GameState.PLAYING, GameManager.Instance.State);
+        return GameManager.Instance;
+    }
+
+    /// <summary>Stage 1 with its spawn box letting the hunter out at a chosen node and facing; runs until it is out (round time 2 s).</summary>
+    public static Enemy Hunter(int node, MovableDirection facing, bool isMale = true)
+    {
+        Game(isMale: isMale);
+        SpawnSpot spot = GameManager.Instance.Maze.SpawnSpots[0];
+        spot.NodeIndex = node;
+        spot.Direction = facing;
+        spot.SpawnPosition = GameManager.Instance.Maze.Nodes[node].Position;
+        Do("wait 13", "wait 1");
+        return GameManager.Instance.EnemyManager.Enemies[0];
+    }
+
     public static void Do(params string[] commands)
     {
         foreach (string command in commands)

@@ -42,9 +42,9 @@ public class Character : BaseCharacter
     {
         base.Awake();
         GameManager.Instance.RegisterEvent(GameEvent.CHARACTER_INIT_POSITION, this, InitPosition);
-        GameManager.Instance.RegisterEvent(GameEvent.CHARACTER_MOVE_FORWARD, this, base.MoveForward);
-        GameManager.Instance.RegisterEvent(GameEvent.CHARACTER_TURN_LEFT, this, base.TurnLeft);
-        GameManager.Instance.RegisterEvent(GameEvent.CHARACTER_TURN_RIGHT, this, base.TurnRight);
+        GameManager.Instance.RegisterEvent(GameEvent.CHARACTER_MOVE_FORWARD, this, MoveForward);
+        GameManager.Instance.RegisterEvent(GameEvent.CHARACTER_TURN_LEFT, this, TurnLeft);
+        GameManager.Instance.RegisterEvent(GameEvent.CHARACTER_TURN_RIGHT, this, TurnRight);
         GameManager.Instance.RegisterEvent(GameEvent.CHARACTER_LEFT_FORWARD, this, LeftForward);
         GameManager.Instance.RegisterEvent(GameEvent.CHARACTER_RIGHT_FORWARD, this, RightForward);
         GameManager.Instance.RegisterEvent(GameEvent.MAZE_CONTROL_STRAIGHT_PRESS_ON, this, KeepMoving);

@@ -245,13 +245,18 @@ namespace RunForMoney
         private static GameObject InGameInfoPanel()
         {
             GameInfoPanel panel = Root<GameInfoPanel>("PanelInGameInfo");
-            Child<UILabel>(panel.gameObject, "Reward");
-            Child<UILabel>(panel.gameObject, "Timer");
+            // Shown from the start, before the first reset reaches the panel.
+            Child<UILabel>(panel.gameObject, "Reward").text = "0";
+            Child<UILabel>(panel.gameObject, "Timer").text = "00:00";
             // The rate label sits in its own group, since the emphasis tween scales the label's
             // parent.
             panel.RewardPerSecondLabel = Child<UILabel>(Child(panel.gameObject, "RewardPerSecond"), "Label");
+            panel.RewardPerSecondLabel.text = "0";
+            // The warning and the alert wait switched off until a chase or a new minute.
             panel.WarningRedFrame = Child<UISprite>(panel.gameObject, "WarningRedFrame");
+            panel.WarningRedFrame.enabled = false;
             panel.WarningWord = Child<UISprite>(panel.gameObject, "WarningWord");
+            panel.WarningWord.enabled = false;
             return panel.gameObject;
         }
 
@@ -259,7 +264,9 @@ namespace RunForMoney
         {
             GameInfoPanelBottom panel = Root<GameInfoPanelBottom>("PanelInGameInfoBottom");
             panel.TimeLeftAlert = Child<UISprite>(panel.gameObject, "TimeLeftAlert");
+            panel.TimeLeftAlert.enabled = false;
             panel.TimeLeftLabel = Child<UILabel>(panel.gameObject, "TimeLeftLabel");
+            panel.TimeLeftLabel.enabled = false;
             return panel.gameObject;
         }
 
