@@ -64,6 +64,7 @@ public class GameJobTests
         Character player = Start.Calm().Character;
         Start.Do("click Right Button", "wait 1");
         Assert.Equal(MovableDirection.EAST, player.Direction);
+        Assert.InRange(Object.FindObjectOfType<GameInfoPanelTopRight>().NorthArrow.transform.localEulerAngles.z, 89f, 91f);
         Start.Do("click Straight Button", "wait 1");
         Assert.Equal(103, player.CurrentNodeIndex);
         Start.Do("click Right Button", "wait 1", "click Straight Button", "wait 1");
