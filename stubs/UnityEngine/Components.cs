@@ -33,13 +33,11 @@ namespace UnityEngine
             }
         }
 
-        public static Camera main { get { return allCameras.Length > 0 ? allCameras[0] : null; } }
     }
 
     public struct AnimatorStateInfo
     {
         public int nameHash;
-        public bool IsName(string name) { return Animator.StringToHash("Base Layer." + name) == nameHash || Animator.StringToHash(name) == nameHash; }
     }
 
     /// <summary>Stores flags; the current state is "Base Layer." plus the last flag set true.</summary>
@@ -176,11 +174,9 @@ namespace UnityEngine
 
     public class AudioClip : Object
     {
-        public float length;
-
         public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool _3D, bool stream)
         {
-            return new AudioClip { name = name, length = (float)lengthSamples / frequency };
+            return new AudioClip { name = name };
         }
     }
 
@@ -190,7 +186,6 @@ namespace UnityEngine
         public AudioClip clip;
         public bool loop;
         public float pitch = 1;
-        public float volume = 1;
         public bool isPlaying { get; private set; }
 
         public void Play()
@@ -288,7 +283,6 @@ namespace UnityEngine
             return mPixels[Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1)];
         }
 
-        public void Apply() { }
     }
 
     public class TextAsset : Object
@@ -373,8 +367,6 @@ namespace UnityEngine
                 EngineDriver.sPrefabDepth--;
             }
         }
-
-        public Object Load(string name) { return Load(name, typeof(GameObject)); }
 
         public void Unload(bool unloadAllLoadedObjects) { }
     }

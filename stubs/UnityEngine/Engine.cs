@@ -13,8 +13,6 @@ namespace UnityEngine
         public static float unscaledDeltaTime;
         public static float fixedDeltaTime = 0.02f;
         public static float timeScale = 1;
-        public static float realtimeSinceStartup;
-        public static int frameCount;
     }
 
     public static class Screen
@@ -93,14 +91,8 @@ namespace UnityEngine
         public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue) { object v; return sValues.TryGetValue(key, out v) && v is int ? (int)v : defaultValue; }
         public static void SetInt(string key, int value) { sValues[key] = value; }
-        public static float GetFloat(string key, float defaultValue) { object v; return sValues.TryGetValue(key, out v) && v is float ? (float)v : defaultValue; }
-        public static void SetFloat(string key, float value) { sValues[key] = value; }
-        public static string GetString(string key) { return GetString(key, string.Empty); }
-        public static string GetString(string key, string defaultValue) { object v; return sValues.TryGetValue(key, out v) && v is string ? (string)v : defaultValue; }
         public static void SetString(string key, string value) { sValues[key] = value; }
-        public static void DeleteKey(string key) { sValues.Remove(key); }
         public static void DeleteAll() { sValues.Clear(); }
-        public static void Save() { }
     }
 
     public static class Debug
@@ -108,14 +100,12 @@ namespace UnityEngine
         public static void Log(object message) { EngineDriver.Output(Convert.ToString(message)); }
         public static void LogWarning(object message) { EngineDriver.Output("Warning: " + message); }
         public static void LogError(object message) { EngineDriver.Output("Error: " + message); }
-        public static void LogException(Exception e) { LogError(e); }
     }
 
     public static class Input
     {
         public static Vector3 mousePosition { get { return EngineDriver.sMousePosition; } }
         public static bool GetMouseButton(int button) { return button == 0 && EngineDriver.sMouseDown; }
-        public static int touchCount { get { return EngineDriver.sMouseDown ? 1 : 0; } }
     }
 
     /// <summary>Immediate-mode GUI: nothing is drawn; a button reports the click the start asked for by its text.</summary>
@@ -138,11 +128,6 @@ namespace UnityEngine
 
     [AttributeUsage(AttributeTargets.Field)]
     public class SerializeField : Attribute
-    {
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public class HideInInspector : Attribute
     {
     }
 

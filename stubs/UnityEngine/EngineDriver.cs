@@ -62,9 +62,7 @@ namespace UnityEngine
 
         public static void Frame()
         {
-            Time.frameCount++;
             Time.unscaledDeltaTime = FrameTime;
-            Time.realtimeSinceStartup += FrameTime;
             float delta = FrameTime * Time.timeScale;
             Time.time += delta;
             RunStarts();
@@ -104,7 +102,6 @@ namespace UnityEngine
             PlayerPrefs.DeleteAll();
             Time.time = 0;
             Time.timeScale = 1;
-            Time.frameCount = 0;
             sFixedTime = 0;
             sGuiClick = null;
             sMouseDown = false;
@@ -350,17 +347,6 @@ namespace UnityEngine
                 sRoutines.Add(r);
             }
             return r.Handle;
-        }
-
-        internal static void StopCoroutines(MonoBehaviour owner)
-        {
-            foreach (Routine r in sRoutines)
-            {
-                if (r.Owner == owner)
-                {
-                    r.Handle.mDone = true;
-                }
-            }
         }
 
         private static void Step(Routine r)

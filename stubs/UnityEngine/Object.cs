@@ -61,14 +61,6 @@ namespace UnityEngine
             return copy;
         }
 
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            GameObject copy = (GameObject)Instantiate(original);
-            copy.transform.position = position;
-            copy.transform.rotation = rotation;
-            return copy;
-        }
-
         private static GameObject BlankCopy(GameObject original)
         {
             GameObject copy = new GameObject(original.name);
@@ -89,11 +81,6 @@ namespace UnityEngine
             {
                 EngineDriver.sPendingDestroy.Add(obj);
             }
-        }
-
-        public static void DestroyImmediate(Object obj)
-        {
-            EngineDriver.DestroyNow(obj);
         }
 
         public static void DontDestroyOnLoad(Object obj)
@@ -138,11 +125,6 @@ namespace UnityEngine
         }
     }
 
-    public enum SendMessageOptions
-    {
-        RequireReceiver, DontRequireReceiver
-    }
-
     public sealed class GameObject : Object
     {
         internal readonly List<Component> mComponents = new List<Component>();
@@ -153,7 +135,6 @@ namespace UnityEngine
         private Transform mTransform;
 
         public int layer;
-        public string tag = "Untagged";
 
         public GameObject() : this("New Game Object") { }
 
@@ -273,8 +254,6 @@ namespace UnityEngine
             }
         }
 
-        public void SendMessage(string methodName, object value, SendMessageOptions options) { SendMessage(methodName, value); }
-
         /// <summary>Finds an active live object by name.</summary>
         public static GameObject Find(string name)
         {
@@ -298,7 +277,6 @@ namespace UnityEngine
         public GameObject gameObject { get { return mGameObject; } }
         public Transform transform { get { return mGameObject.transform; } }
         public override string name { get { return mGameObject.name; } set { mGameObject.name = value; } }
-        public string tag { get { return mGameObject.tag; } set { mGameObject.tag = value; } }
         public Collider collider { get { return mGameObject.collider; } }
         public Animation animation { get { return mGameObject.animation; } }
 
@@ -352,26 +330,6 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         public Coroutine StartCoroutine(IEnumerator routine) { return EngineDriver.StartCoroutine(this, routine); }
-
-        public void StopAllCoroutines() { EngineDriver.StopCoroutines(this); }
-
-        public void Invoke(string methodName, float time)
-        {
-            StartCoroutine(InvokeLater(methodName, time));
-        }
-
-        private IEnumerator InvokeLater(string methodName, float time)
-        {
-            yield return new WaitForSeconds(time);
-            EngineDriver.Call(this, methodName, null, false);
-        }
-
-        public static void print(object message) { Debug.Log(message); }
-    }
-
-    public enum Space
-    {
-        World, Self
     }
 
     public class Transform : Component, IEnumerable
@@ -437,15 +395,8 @@ namespace UnityEngine
             set { localRotation = Quaternion.Euler(value); }
         }
 
-        public Vector3 eulerAngles
-        {
-            get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value); }
-        }
-
         public Vector3 forward { get { return rotation * Vector3.forward; } }
         public Vector3 up { get { return rotation * Vector3.up; } }
-        public Vector3 right { get { return rotation * Vector3.right; } }
 
         public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
 
@@ -460,18 +411,6 @@ namespace UnityEngine
         public void Rotate(Vector3 axis, float angle)
         {
             localRotation = localRotation * Quaternion.AngleAxis(angle, axis);
-        }
-
-        public void Rotate(Vector3 axis, float angle, Space space)
-        {
-            if (space == Space.Self)
-            {
-                Rotate(axis, angle);
-            }
-            else
-            {
-                rotation = Quaternion.AngleAxis(angle, axis) * rotation;
-            }
         }
 
         /// <summary>Finds a direct child by name; a path "a/b" goes down one level per part.</summary>
