@@ -155,6 +155,12 @@ public static class Program
 
     private static void PrintState()
     {
+        Console.WriteLine("scene: " + Application.loadedLevelName);
+        if (UnityEngine.Object.FindObjectOfType<Maze>() == null)
+        {
+            Console.WriteLine("money " + PlayerData.Money);
+            return;
+        }
         GameManager gm = GameManager.Instance;
         Console.WriteLine("game: " + gm.State + ", time left " + GameTool.TimeFormat(gm.TimeLeft) + ", money " + PlayerData.Money);
         GameInfoPanel info = UnityEngine.Object.FindObjectOfType<GameInfoPanel>();
