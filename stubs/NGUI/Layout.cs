@@ -10,6 +10,8 @@ public class UIRoot : MonoBehaviour {
 	public static List<UIRoot> list = new List<UIRoot>();
 
 	private void OnEnable(){
+		// Roots dropped with a whole world (the start's reset) never got OnDestroy.
+		list.RemoveAll(root => root == null);
 		if(!list.Contains(this)){
 			list.Add(this);
 		}
