@@ -69,6 +69,8 @@ public static class Program
     public static void Load(int stage, bool isMale, StageInfo.ControlSetting control)
     {
         Resources.Table = GameResources.Load;
+        // The control choice as the settings screen would have saved it (0 is the stick).
+        PlayerPrefs.SetInt("PLAYER_SETTING_CONTROL", control == StageInfo.ControlSetting.STICK ? 0 : 1);
         EngineDriver.RegisterScene("GameScene", () => GameScene.Build(stage, isMale, control));
         Application.LoadLevel("GameScene");
         EngineDriver.Advance(0.1f);
@@ -149,6 +151,11 @@ public static class Program
         if (go == null)
         {
             throw new ArgumentException("no active object named '" + name + "'");
+        }
+        // A widget whose collider is switched off takes no touch.
+        if (go.collider != null && !go.collider.enabled)
+        {
+            throw new ArgumentException("'" + name + "' is switched off");
         }
         return go;
     }
@@ -295,6 +302,10 @@ public static class Program
                     }
                     values[i] = a.Substring(1, a.Length - 2);
                 }
+                else if (a.StartsWith("{"))
+                {
+                    values[i] = Newtonsoft.Json.JsonConvert.DeserializeObject(a, t);
+                }
                 else if (t.IsEnum)
                 {
                     values[i] = Enum.Parse(t, a.Substring(a.LastIndexOf('.') + 1));
@@ -343,11 +354,11 @@ public static class Program
             {
                 quoted = !quoted;
             }
-            else if (!quoted && (c == '(' || c == '<'))
+            else if (!quoted && (c == '(' || c == '<' || c == '{'))
             {
                 depth++;
             }
-            else if (!quoted && (c == ')' || c == '>'))
+            else if (!quoted && (c == ')' || c == '>' || c == '}'))
             {
                 depth--;
             }

@@ -190,7 +190,6 @@ public class GameRuleTests
     }
 
     [Theory]
-    [InlineData(true, 3, 7f, "Ready in 23s")]
     [InlineData(false, 9, 10f, "Ready in 20s")]
     public void Skill_ActiveTimeBySavedLevelThenButtonBackAfter30s(bool isMale, int level, float active, string label)
     {

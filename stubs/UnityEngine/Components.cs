@@ -120,8 +120,6 @@ namespace UnityEngine
 
         public AnimationState this[string name] { get { return mStates.Find(s => s.name == name); } }
 
-        public bool isPlaying { get { return mStates.Exists(s => s.enabled); } }
-
         public bool Play() { return clip != null && Play(clip.name); }
 
         public bool Play(string name)

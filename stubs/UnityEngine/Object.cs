@@ -282,10 +282,8 @@ namespace UnityEngine
 
         public T GetComponent<T>() where T : class { return mGameObject.GetComponent<T>(); }
         public Component GetComponent(Type type) { return mGameObject.GetComponent(type); }
-        public T[] GetComponents<T>() where T : class { return mGameObject.GetComponents<T>(); }
         public T GetComponentInChildren<T>() where T : class { return mGameObject.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>() where T : class { return mGameObject.GetComponentsInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) where T : class { return mGameObject.GetComponentsInChildren<T>(includeInactive); }
         public void SendMessage(string methodName) { mGameObject.SendMessage(methodName); }
         public void SendMessage(string methodName, object value) { mGameObject.SendMessage(methodName, value); }
     }
@@ -317,11 +315,7 @@ namespace UnityEngine
         internal bool mDone;
     }
 
-    public class YieldInstruction
-    {
-    }
-
-    public class WaitForSeconds : YieldInstruction
+    public class WaitForSeconds
     {
         internal float mSeconds;
         public WaitForSeconds(float seconds) { mSeconds = seconds; }
@@ -413,31 +407,18 @@ namespace UnityEngine
             localRotation = localRotation * Quaternion.AngleAxis(angle, axis);
         }
 
-        /// <summary>Finds a direct child by name; a path "a/b" goes down one level per part.</summary>
+        /// <summary>Finds a direct child by name.</summary>
         public Transform FindChild(string name)
         {
-            Transform current = this;
-            foreach (string part in name.Split('/'))
+            foreach (Transform child in mChildren)
             {
-                Transform found = null;
-                foreach (Transform child in current.mChildren)
+                if (!child.mDestroyed && child.name == name)
                 {
-                    if (!child.mDestroyed && child.name == part)
-                    {
-                        found = child;
-                        break;
-                    }
+                    return child;
                 }
-                if (found == null)
-                {
-                    return null;
-                }
-                current = found;
             }
-            return current;
+            return null;
         }
-
-        public Transform Find(string name) { return FindChild(name); }
 
         public IEnumerator GetEnumerator() { return mChildren.ToArray().GetEnumerator(); }
     }

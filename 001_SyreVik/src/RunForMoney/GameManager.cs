@@ -154,8 +154,7 @@ namespace RunForMoney
                 return;
             }
 
-            int minutesLeft = Mathf.CeilToInt(TimeLeft / SECONDS_PER_MINUTE);
-            TimeElapsed += Time.deltaTime;
+            // Checked before the clock moves on, so the timer label has shown zero for a frame.
             if (TimeLeft <= 0)
             {
                 // Time is up: the same as a catch in AiStateChasing, but with the win cut scene,
@@ -163,8 +162,12 @@ namespace RunForMoney
                 Pause();
                 UIManager.Instance.ShowPanel("PanelCutScene", "AnchorTopRight");
                 SendMessage(GameEvent.CUT_SCENE_WIN);
+                return;
             }
-            else if (Mathf.CeilToInt(TimeLeft / SECONDS_PER_MINUTE) < minutesLeft)
+
+            int minutesLeft = Mathf.CeilToInt(TimeLeft / SECONDS_PER_MINUTE);
+            TimeElapsed += Time.deltaTime;
+            if (TimeLeft > 0 && Mathf.CeilToInt(TimeLeft / SECONDS_PER_MINUTE) < minutesLeft)
             {
                 // A new minute of time left has begun, such as 120.01 s going to 119.99 s. None is
                 // sent at the round start.
@@ -273,6 +276,7 @@ namespace RunForMoney
         public void Restart()
         {
             EnemyManager.ClearEnemy();
+            TimeElapsed = 0;
             State = GameState.PRE_GAME;
             SendMessage(GameEvent.MAZE_RESTART);
         }

@@ -14,21 +14,21 @@ namespace SyreVik.Transition
         /// <summary>
         /// How far the transition has gone, 0 at the start and 1 when complete.
         /// </summary>
-        public float progress;
+        private float mProgress;
 
         private void OnEnable()
         {
-            progress = 0f;
+            mProgress = 0f;
             gameObject.SendMessage("OnTransitionStart");
             StartCoroutine(PlayTransition());
         }
 
         private IEnumerator PlayTransition()
         {
-            while (progress < 1f)
+            while (mProgress < 1f)
             {
                 yield return null;
-                progress = Mathf.Clamp01(progress + Time.deltaTime / duration);
+                mProgress = Mathf.Clamp01(mProgress + Time.deltaTime / duration);
             }
 
             gameObject.SendMessage("OnTransitionComplete");
