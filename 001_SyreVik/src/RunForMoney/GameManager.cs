@@ -78,55 +78,24 @@ namespace RunForMoney
 
         // Each is found in the scene on first use; a destroyed one compares equal to null and is
         // looked up again.
-        public Maze Maze
-        {
-            get
-            {
-                if (mMaze == null)
-                {
-                    mMaze = FindObjectOfType(typeof(Maze)) as Maze;
-                }
-                return mMaze;
-            }
-        }
+        public Maze Maze { get { return FindInScene(ref mMaze); } }
 
         /// <summary>
         /// The player that MazeLoader instantiates.
         /// </summary>
-        public Character Character
-        {
-            get
-            {
-                if (mCharacter == null)
-                {
-                    mCharacter = FindObjectOfType(typeof(Character)) as Character;
-                }
-                return mCharacter;
-            }
-        }
+        public Character Character { get { return FindInScene(ref mCharacter); } }
 
-        public EnemyManager EnemyManager
-        {
-            get
-            {
-                if (mEnemyManager == null)
-                {
-                    mEnemyManager = FindObjectOfType(typeof(EnemyManager)) as EnemyManager;
-                }
-                return mEnemyManager;
-            }
-        }
+        public EnemyManager EnemyManager { get { return FindInScene(ref mEnemyManager); } }
 
-        public RewardManager RewardManager
+        public RewardManager RewardManager { get { return FindInScene(ref mRewardManager); } }
+
+        private static T FindInScene<T>(ref T found) where T : Component
         {
-            get
+            if (found == null)
             {
-                if (mRewardManager == null)
-                {
-                    mRewardManager = FindObjectOfType(typeof(RewardManager)) as RewardManager;
-                }
-                return mRewardManager;
+                found = FindObjectOfType(typeof(T)) as T;
             }
+            return found;
         }
 
         private void Awake()
