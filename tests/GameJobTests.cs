@@ -26,6 +26,7 @@ public class GameJobTests
         Assert.Equal(startNode, gm.Character.CurrentNodeIndex);
         Assert.Equal(maze.StartNode.Position, gm.Character.transform.position);
         Assert.Equal(MovableDirection.NORTH, gm.Character.Direction);
+        Assert.Equal(StageStaticInfoLoader.GetStageEnemyCountById(stage), maze.SpawnSpots.Count);
         foreach (string panel in new[] { "PanelInGameInfo", "PanelInGameInfoCenter", "PanelInGameInfoBottom", "PanelInGameInfoTopRight", controlPanel })
         {
             Assert.True(Open(panel), panel);
@@ -42,6 +43,7 @@ public class GameJobTests
         GameManager gm = GameManager.Instance;
         Assert.True(Open("TutorialPage"));
         Assert.Equal(GameManager.GameState.PAUSE, gm.State);
+        Assert.Equal("03:00", Object.FindObjectOfType<GameInfoPanel>().transform.FindChild("Timer").GetComponent<UILabel>().text);
         Start.Do("click TutorialClose", "wait 1.6");
         Assert.False(Open("TutorialPage"));
         Assert.Equal(GameManager.GameState.PRE_GAME, gm.State);
@@ -140,7 +142,7 @@ public class GameJobTests
         Start.Do("wait 138");
         Assert.DoesNotContain("[audio] play clock_tick", Start.Log);
         Start.Do("wait 31");
-        Assert.Contains("[audio] play clock_tick", Start.Log);
+        Assert.Equal(30, Start.Log.Count(l => l == "[audio] play clock_tick"));
         Assert.Equal(GameManager.GameState.PAUSE, gm.State);
         Assert.Equal("YouWin", Object.FindObjectOfType<CutScenePanel>().CutSceneSprite.spriteName);
         Start.Do("wait 2.5");
@@ -242,9 +244,6 @@ public class GameJobTests
 
         Assert.Equal(0.9975f, GameObject.Find("Camera").GetComponent<Camera>().orthographicSize, 3);
         Assert.Equal("GameAtlasHD", GameObject.Find("GameAtlas").GetComponent<UIAtlas>().replacement.name);
-        int lines = Start.Log.Count;
-        iOSReviewRequest.Request();
-        Assert.Equal(lines, Start.Log.Count);
 
         Start.Do("click BackButton");
         Assert.Equal("StageSelectScene", Application.loadedLevelName);

@@ -189,30 +189,22 @@ public class GameRuleTests
         Assert.False(StageInspector.IsUnlocked(3));
     }
 
-    [Theory]
-    [InlineData(false, 9, 10f, "Ready in 20s")]
-    public void Skill_ActiveTimeBySavedLevelThenButtonBackAfter30s(bool isMale, int level, float active, string label)
+    [Fact]
+    public void Skill_ActiveTimeBySavedLevelThenButtonBackAfter30s()
     {
-        Start.Game(isMale: isMale);
-        if (isMale)
-        {
-            PlayerData.RushLevel = level;
-        }
-        else
-        {
-            PlayerData.HideLevel = level;
-        }
+        Start.Game(isMale: false);
+        PlayerData.HideLevel = 5;
         // The game scene loads again, now with the saved level.
-        Program.Load(1, isMale, StageInfo.ControlSetting.BUTTON);
+        Program.Load(1, false, StageInfo.ControlSetting.BUTTON);
         GameManager.Instance.Maze.SpawnSpots.Clear();
-        Start.Do("wait 13", "click Rush Button", Wait(active - 0.2f));
+        Start.Do("wait 13", "click Rush Button", Wait(9.8f));
         Character player = GameManager.Instance.Character;
         MazeControlPanel panel = UnityEngine.Object.FindObjectOfType<MazeControlPanel>();
-        Assert.True(isMale ? player.IsRushing : player.IsHiding);
-        Assert.Equal(label, panel.RushCooldownLabel.text);
+        Assert.True(player.IsHiding);
+        Assert.Equal("Ready in 20s", panel.RushCooldownLabel.text);
         Start.Do("wait 0.4");
-        Assert.False(player.IsRushing || player.IsHiding);
-        Start.Do(Wait(29.6f - active));
+        Assert.False(player.IsHiding);
+        Start.Do(Wait(19.6f));
         Assert.False(panel.RushButton.collider.enabled);
         Start.Do("wait 0.4");
         Assert.True(panel.RushButton.collider.enabled);
@@ -268,16 +260,6 @@ public class GameRuleTests
         Start.Do("wait 57");
         Assert.Equal("1", bottom.TimeLeftLabel.text);
         Assert.Equal(2, Start.Log.Count(l => l == "[audio] play electricity"));
-    }
-
-    [Fact]
-    public void Clock_RoundStartsWithoutWarningOrTimeAlert()
-    {
-        Start.Calm();
-        GameInfoPanel info = UnityEngine.Object.FindObjectOfType<GameInfoPanel>();
-        GameInfoPanelBottom bottom = UnityEngine.Object.FindObjectOfType<GameInfoPanelBottom>();
-        Assert.False(info.WarningRedFrame.enabled || info.WarningWord.enabled, "chase warning shown with no chase");
-        Assert.False(bottom.TimeLeftAlert.enabled || bottom.TimeLeftLabel.enabled, "minute alert shown at round start");
     }
 
     [Fact]

@@ -296,12 +296,13 @@ public class MazeLoader : MonoBehaviour
         // Runs only after every node's blocked state is final.
         maze.InitMazeData();
 
+        // Shown first, so the info reset that the player's InitPosition sends reaches the panels.
+        RunForMoney.UIManager.Instance.ShowPanel("PanelInGameInfo", "AnchorTop");
+
         // The start node must be known before characters are placed; it comes from the pixel with
         // value 50.
         GameManager.Instance.SendMessage(GameEvent.CHARACTER_INIT_POSITION);
         GameManager.Instance.SendMessage(GameEvent.PRE_GAME_SHOW);
-
-        RunForMoney.UIManager.Instance.ShowPanel("PanelInGameInfo", "AnchorTop");
     }
 
     /// <summary>

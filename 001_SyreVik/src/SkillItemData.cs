@@ -9,14 +9,10 @@ public class SkillItemData {
     public float[] EffectValues { get; set; }
 
     /// <summary>
-    /// Hide uses PlayerData.HideLevel and rush PlayerData.RushLevel; levels past the table reuse
-    /// its last value.
+    /// Hide uses PlayerData.HideLevel and rush PlayerData.RushLevel.
     /// </summary>
     public float GetEffectValueWithCurrentLevel() {
         int level = Id == SKILL_HIDE ? PlayerData.HideLevel : PlayerData.RushLevel;
-        if (level > EffectValues.Length) {
-            level = EffectValues.Length;
-        }
         return EffectValues[level - 1];
     }
 }

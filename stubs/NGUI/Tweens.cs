@@ -95,21 +95,14 @@ public class TweenScale : UITweener {
 }
 
 /// <summary>
-/// Fades the alpha of the widget on its object (kept on the tween when there is none).
+/// Fades the alpha of the widget on its object.
 /// </summary>
 public class TweenAlpha : UITweener {
 	public float from = 1f;
 	public float to = 1f;
 
-	private float mAlpha = 1f;
-
 	public float alpha {
-		get {
-			UIWidget widget = GetComponent<UIWidget>();
-			return widget != null ? widget.color.a : mAlpha;
-		}
 		set {
-			mAlpha = value;
 			UIWidget widget = GetComponent<UIWidget>();
 			if(widget != null){
 				Color color = widget.color;
@@ -117,13 +110,6 @@ public class TweenAlpha : UITweener {
 				widget.color = color;
 			}
 		}
-	}
-
-	public static TweenAlpha Begin(GameObject go, float duration, float alpha){
-		TweenAlpha comp = Begin<TweenAlpha>(go, duration);
-		comp.from = comp.alpha;
-		comp.to = alpha;
-		return comp;
 	}
 
 	protected override void Sample(float factor){
@@ -137,13 +123,6 @@ public class TweenAlpha : UITweener {
 public class TweenColor : UITweener {
 	public Color from = Color.white;
 	public Color to = Color.white;
-
-	public static TweenColor Begin(GameObject go, float duration, Color color){
-		TweenColor comp = Begin<TweenColor>(go, duration);
-		comp.from = comp.GetComponent<UIWidget>().color;
-		comp.to = color;
-		return comp;
-	}
 
 	protected override void Sample(float factor){
 		GetComponent<UIWidget>().color = Color.Lerp(from, to, factor);

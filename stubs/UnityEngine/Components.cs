@@ -40,23 +40,19 @@ namespace UnityEngine
         public int nameHash;
     }
 
-    /// <summary>Stores flags; the current state is "Base Layer." plus the last flag set true.</summary>
+    /// <summary>The current state is "Base Layer." plus the last flag set true.</summary>
     public class Animator : Behaviour
     {
-        private readonly Dictionary<string, bool> mFlags = new Dictionary<string, bool>();
         private string mState = "idle";
         public float speed = 1;
 
         public void SetBool(string name, bool value)
         {
-            mFlags[name] = value;
             if (value)
             {
                 mState = name;
             }
         }
-
-        public bool GetBool(string name) { bool v; return mFlags.TryGetValue(name, out v) && v; }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer)
         {
@@ -235,7 +231,6 @@ namespace UnityEngine
         {
             switch (layerName)
             {
-                case "Default": return 0;
                 case "Obstacle": return 8;
                 default: return -1;
             }
@@ -254,7 +249,7 @@ namespace UnityEngine
                 float d;
                 if (c.enabled && (layerMask & (1 << c.gameObject.layer)) != 0 && c.bounds.IntersectRay(ray, out d) && d <= distance)
                 {
-                    hits.Add(new RaycastHit { collider = c, distance = d });
+                    hits.Add(new RaycastHit { collider = c });
                 }
             }
             return hits.ToArray();
@@ -278,7 +273,7 @@ namespace UnityEngine
 
         public Color GetPixel(int x, int y)
         {
-            return mPixels[Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1)];
+            return mPixels[y * width + x];
         }
 
     }
@@ -292,7 +287,6 @@ namespace UnityEngine
     public class ScriptableObject : Object
     {
         public static T CreateInstance<T>() where T : ScriptableObject, new() { return new T(); }
-        public static ScriptableObject CreateInstance(Type type) { return (ScriptableObject)Activator.CreateInstance(type, true); }
     }
 
     /// <summary>Real HTTP through HttpClient, done by the time the constructor returns.</summary>
@@ -306,10 +300,9 @@ namespace UnityEngine
         public bool isDone { get { return true; } }
         public string text { get { return bytes != null ? System.Text.Encoding.UTF8.GetString(bytes) : string.Empty; } }
 
-        public WWW(string url) : this(url, null, null) { }
-        public WWW(string url, byte[] postData) : this(url, postData, null) { }
+        public WWW(string url) : this(url, null) { }
 
-        public WWW(string url, byte[] postData, Dictionary<string, string> headers)
+        public WWW(string url, byte[] postData)
         {
             this.url = url;
             try
@@ -318,16 +311,6 @@ namespace UnityEngine
                 if (postData != null)
                 {
                     request.Content = new ByteArrayContent(postData);
-                }
-                if (headers != null)
-                {
-                    foreach (KeyValuePair<string, string> h in headers)
-                    {
-                        if (!request.Headers.TryAddWithoutValidation(h.Key, h.Value) && request.Content != null)
-                        {
-                            request.Content.Headers.TryAddWithoutValidation(h.Key, h.Value);
-                        }
-                    }
                 }
                 HttpResponseMessage response = sClient.Send(request);
                 bytes = response.Content.ReadAsByteArrayAsync().GetAwaiter().GetResult();

@@ -76,7 +76,6 @@ namespace UnityEngine
             Time.deltaTime = delta;
             Broadcast("Update");
             RunRoutines();
-            Broadcast("LateUpdate");
             Broadcast("OnGUI");
             sGuiClick = null;
             FlushDestroys();
@@ -389,14 +388,6 @@ namespace UnityEngine
                     continue;
                 }
                 if (r.Wait is WaitForSeconds && Time.time < r.WaitUntil)
-                {
-                    continue;
-                }
-                if (r.Wait is WWW && !((WWW)r.Wait).isDone)
-                {
-                    continue;
-                }
-                if (r.Wait is Coroutine && !((Coroutine)r.Wait).mDone)
                 {
                     continue;
                 }

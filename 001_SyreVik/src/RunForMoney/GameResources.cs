@@ -131,7 +131,7 @@ namespace RunForMoney
                 "#..JJJJJ.T..#",
                 "#..JJJJJ....#",
                 "#..JJJJJ.GG.#",
-                "#..JJJJJ.GG.#",
+                "#>.JJJJJ.GG.#",
                 "#..JJJJJ....#",
                 "#.........$.#",
                 "#.T..##..#..#",
@@ -252,11 +252,8 @@ namespace RunForMoney
             // parent.
             panel.RewardPerSecondLabel = Child<UILabel>(Child(panel.gameObject, "RewardPerSecond"), "Label");
             panel.RewardPerSecondLabel.text = "0";
-            // The warning and the alert wait switched off until a chase or a new minute.
             panel.WarningRedFrame = Child<UISprite>(panel.gameObject, "WarningRedFrame");
-            panel.WarningRedFrame.enabled = false;
             panel.WarningWord = Child<UISprite>(panel.gameObject, "WarningWord");
-            panel.WarningWord.enabled = false;
             return panel.gameObject;
         }
 
@@ -264,9 +261,7 @@ namespace RunForMoney
         {
             GameInfoPanelBottom panel = Root<GameInfoPanelBottom>("PanelInGameInfoBottom");
             panel.TimeLeftAlert = Child<UISprite>(panel.gameObject, "TimeLeftAlert");
-            panel.TimeLeftAlert.enabled = false;
             panel.TimeLeftLabel = Child<UILabel>(panel.gameObject, "TimeLeftLabel");
-            panel.TimeLeftLabel.enabled = false;
             return panel.gameObject;
         }
 

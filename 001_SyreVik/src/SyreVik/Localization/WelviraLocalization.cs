@@ -34,10 +34,7 @@ namespace SyreVik.Localization
                 // A copy, so listeners may add or remove themselves while being told.
                 foreach (WelviraLocalizeObject listener in mListeners.ToArray())
                 {
-                    if (listener != null)
-                    {
-                        listener.OnLanguageChanged(mCurrentLanguage);
-                    }
+                    listener.OnLanguageChanged(mCurrentLanguage);
                 }
             }
         }
