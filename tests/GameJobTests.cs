@@ -160,6 +160,13 @@ public class GameJobTests
         Start.Do("click Right Button", "wait 0.2");
         Assert.Equal(91, hunter.CurrentNodeIndex);
         Assert.True(indicators.GetChild(0).gameObject.activeSelf);
+
+        // Ahead and a little to the left (about 350 degrees) counts as ahead too.
+        hunter = Start.Hunter(97, MovableDirection.EAST);
+        indicators = Object.FindObjectOfType<GameInfoPanelCenter>().transform;
+        Start.Do("click Right Button", "wait 1");
+        Assert.Equal(97, hunter.CurrentNodeIndex);
+        Assert.False(indicators.GetChild(0).gameObject.activeSelf);
     }
 
     [Fact]

@@ -79,6 +79,14 @@ public class LibraryJobTests
         Assert.False((bool)Program.Call(Ui + ".IsPanelOpen(\"UIAdBoard\")"));
         Assert.Same(Manager.DisableZone, board.transform.parent);
         AssertNear(0, Target(board).localPosition.x);
+
+        // A destroyed panel is made afresh and kept; a name with no prefab gives null.
+        UnityEngine.Object.Destroy(board.gameObject);
+        Program.Run("wait 0.1");
+        UIBasePanel again = Manager.GetPanel("UIAdBoard");
+        Assert.Same(again, Manager.GetPanel("UIAdBoard"));
+        Assert.Null(Program.Call(Ui + ".ShowPanel(\"NoSuchPanel\", \"AnchorCenter\")"));
+        Program.Run("call RunForMoney.UIManager.Instance.ShowPanel(\"NoSuchPanel\", \"AnchorCenter\")");
     }
 
     [Fact]
@@ -195,8 +203,11 @@ public class LibraryJobTests
             Assert.True(Manager.IsPanelOpen("LoginAdPanel"));
             Assert.Equal("LoginAd", ShownAd("LoginAdPanel"));
 
+            WelviraCrossPromotion.sIsAdListGet = false;
             Program.Run("call " + Cross + "RequestAdList(\"RunForMoney\")");
+            Assert.False(WelviraCrossPromotion.sIsAdListGet);
             Program.Run("wait 0.1");
+            Assert.True(WelviraCrossPromotion.sIsAdListGet);
             Program.Run("call " + Cross + "RequestNextAd()");
             Assert.True(Manager.IsPanelOpen("UIAdBoard"));
             Assert.Contains(ShownAd("UIAdBoard"), new[] { "AdA", "AdB" });
@@ -316,7 +327,7 @@ public class LibraryJobTests
         Assert.StartsWith("show(banner, Icon, Center, Bottom, True)", log[2]);
         Assert.Equal("setVisibility(" + id + ", False)", log[3]);
         Assert.Equal(4, log.Count);
-        Assert.Equal(49, (int)Program.Call(Ads + "PixelToDp(100)"));
+        Assert.Equal(50, (int)Program.Call(Ads + "PixelToDp(100)"));
     }
 
     [Fact]
@@ -364,7 +375,7 @@ public class LibraryJobTests
         try
         {
             Screen.dpi = 0;
-            Assert.Equal(99, IMobileAdsHelper.PixelToDp(100));
+            Assert.Equal(100, IMobileAdsHelper.PixelToDp(100));
         }
         finally
         {

@@ -67,7 +67,7 @@ public class GameInfoPanelCenter : UIBasePanel {
 		enemy.DistanceToPlayer = Vector3.Distance(GameManager.Instance.Character.transform.localPosition, enemy.transform.localPosition);
 		// An indicator is hidden only when the character reports the enemy visible and the enemy
 		// is also within 0.5, or within ±27.5° and 10 units.
-		if(enemy.DistanceToPlayer <= CLOSE_DISTANCE || (Mathf.Abs(angle) <= 27.5f && enemy.DistanceToPlayer <= VISIBLE_DISTANCE)){
+		if(enemy.DistanceToPlayer <= CLOSE_DISTANCE || (Mathf.Min(angle, 360f - angle) <= 27.5f && enemy.DistanceToPlayer <= VISIBLE_DISTANCE)){
 			if(GameManager.Instance.Character.IsEnemyVisible(enemy)){
 				indicator.gameObject.SetActive(false);
 				return;
@@ -90,7 +90,7 @@ public class GameInfoPanelCenter : UIBasePanel {
 		// Normalises to [0,360) and maps it to quarters 1 to 4. For example, -30 becomes 330,
 		// which is quarter 4.
 		int quarter = (int)(((angle+360) % 360) / 90) + 1;
-		float angleDiff = angle % 90;
+		float angleDiff = ((angle+360) % 360) % 90;
 		float radius = 0f;
 		float sinTheta = 0f;
 		// The radius reaches the rectangle edge. Angle 0 gives the height, 90 gives the width, and

@@ -124,6 +124,7 @@ public class MazeControlPanel : UIBasePanel {
 		OnShow(null);
 		EnableRushButton(true);
 		ResetMaskScale();
+		mRushMaskTweenScale = null;
 		if(mRushTimer != null){
 			mRushTimer.StopTimer();
 		}

@@ -8,8 +8,13 @@ namespace RunForMoney
         public static UIBasePanel Create(string panelName)
         {
             string prefabPath = "UIPrefabs/" + panelName;
-            // Instantiate throws if no prefab exists at Resources/UIPrefabs/<name>.
-            GameObject newPanelObject = UnityEngine.Object.Instantiate(Resources.Load(prefabPath)) as GameObject;
+            // Returns null if no prefab exists at Resources/UIPrefabs/<name>.
+            UnityEngine.Object prefab = Resources.Load(prefabPath);
+            if (prefab == null)
+            {
+                return null;
+            }
+            GameObject newPanelObject = UnityEngine.Object.Instantiate(prefab) as GameObject;
             newPanelObject.SetActive(false);
             // Returns null unless the prefab root carries a UIBasePanel.
             UIBasePanel basePanel = newPanelObject.GetComponent<UIBasePanel>();

@@ -178,7 +178,7 @@ namespace SyreVik.Ads
 		// pixelに対応するdpを取得する
 		//
 		public static int PixelToDp(int px){
-			return (int)((px / GetScale()) - 0.5f);
+			return (int)((px / GetScale()) + 0.5f);
 		}
 	}
 }

@@ -84,6 +84,7 @@ namespace SyreVik.CrossPromotion
 					{
 						if( inCallback != null )
 							inCallback( sAdDataSetting );
+						OnRequestListFailed( inError );
 						return;
 					}
 					
@@ -129,7 +130,6 @@ namespace SyreVik.CrossPromotion
 		{
 			Debug.Log( "RequestAdList for app:" + appName );
 			RequestAdList( appName, null );
-			sIsAdListGet = true;
 		}
 		
 		static void OnRequestListSuccess( object data )

@@ -91,12 +91,8 @@ namespace SyreVik.Framework
                 mPanels = new Dictionary<string, UIBasePanel>(); 
             }
 
-            // The first panel stored for a name is kept, and a later add for the same key is
-            // skipped.
-            if(!mPanels.ContainsKey(panelName))
-            {
-                mPanels.Add(panelName, targetPanel);
-            }
+            // A later add for the same key replaces the panel that was destroyed.
+            mPanels[panelName] = targetPanel;
         }
 
         //-------------------------------------------------------------------------

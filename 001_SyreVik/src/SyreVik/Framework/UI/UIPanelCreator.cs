@@ -10,10 +10,15 @@ namespace SyreVik.Framework.UI
 
         public static UIBasePanel Create(string panelName)
         {
-            // The path is relative to a Resources folder: "Shop" loads "UIPrefabs/Shop". A prefab
-            // without a UIBasePanel yields null.
+            // The path is relative to a Resources folder: "Shop" loads "UIPrefabs/Shop". A missing
+            // prefab, or one without a UIBasePanel, yields null.
             string filePath = "UIPrefabs/" + panelName;
-            GameObject panelObj = GameObject.Instantiate(Resources.Load(filePath)) as GameObject;
+            Object prefab = Resources.Load(filePath);
+            if(prefab == null)
+            {
+                return null;
+            }
+            GameObject panelObj = GameObject.Instantiate(prefab) as GameObject;
             panelObj.SetActive(false);
 
             UIBasePanel panelBase = panelObj.GetComponent<UIBasePanel>();
