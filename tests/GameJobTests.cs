@@ -164,7 +164,8 @@ public class GameJobTests
         // Ahead and a little to the left (about 350 degrees) counts as ahead too.
         hunter = Start.Hunter(97, MovableDirection.EAST);
         indicators = Object.FindObjectOfType<GameInfoPanelCenter>().transform;
-        Start.Do("click Right Button", "wait 1");
+        // Half a second: the turn is done and the idle hunter has not yet set off.
+        Start.Do("click Right Button", "wait 0.5");
         Assert.Equal(97, hunter.CurrentNodeIndex);
         Assert.False(indicators.GetChild(0).gameObject.activeSelf);
     }
