@@ -235,8 +235,8 @@ public class Character : BaseCharacter
         int mask = 1 << LayerMask.NameToLayer("Obstacle");
         // Any hit on the Obstacle layer within the enemy's DistanceToPlayer counts as blocking the
         // view.
-        RaycastHit[] rch = Physics.RaycastAll(ray, enemy.DistanceToPlayer, mask);
-        return rch.Length == 0;
+        RaycastHit[] hits = Physics.RaycastAll(ray, enemy.DistanceToPlayer, mask);
+        return hits.Length == 0;
     }
 
     /* Private */

@@ -34,29 +34,29 @@ public class Enemy : BaseCharacter
             return false;
         }
 
-        Vector3 rEnemyPos = GameManager.Instance.Character.transform.position;
+        Vector3 rTargetPos = GameManager.Instance.Character.transform.position;
         Vector3 rLookAheadPos = transform.position + transform.forward * 6.1f;
         Vector3 rNormal = Vector3.Cross(transform.forward, transform.up);
         Vector3 rLookAsidePos1 = transform.position - transform.forward*0.5f + rNormal * -3.1f;
         Vector3 rLookAsidePos2 = transform.position - transform.forward*0.5f + rNormal * 3.1f;
 
-        Vector2 v1 = new Vector2(rEnemyPos.x - rLookAheadPos.x, rEnemyPos.z - rLookAheadPos.z);
-        Vector2 v2 = new Vector2(rEnemyPos.x - rLookAsidePos1.x, rEnemyPos.z - rLookAsidePos1.z);
-        Vector2 v3 = new Vector2(rEnemyPos.x - rLookAsidePos2.x, rEnemyPos.z - rLookAsidePos2.z);
+        Vector2 v1 = new Vector2(rTargetPos.x - rLookAheadPos.x, rTargetPos.z - rLookAheadPos.z);
+        Vector2 v2 = new Vector2(rTargetPos.x - rLookAsidePos1.x, rTargetPos.z - rLookAsidePos1.z);
+        Vector2 v3 = new Vector2(rTargetPos.x - rLookAsidePos2.x, rTargetPos.z - rLookAsidePos2.z);
 
-        float _v1 = CrossProduct(v1, v2);
-        float _v2 = CrossProduct(v2, v3);
-        float _v3 = CrossProduct(v3, v1);
+        float cross12 = CrossProduct(v1, v2);
+        float cross23 = CrossProduct(v2, v3);
+        float cross31 = CrossProduct(v3, v1);
 
         // All three cross products non-positive means the player lies inside the triangle on the
         // XZ plane.
-        if (_v1 <= 0 && _v2 <= 0 && _v3 <= 0)
+        if (cross12 <= 0 && cross23 <= 0 && cross31 <= 0)
         {
-            Ray ray = new Ray(transform.position, rEnemyPos - transform.position);
+            Ray ray = new Ray(transform.position, rTargetPos - transform.position);
             int mask = 1 << LayerMask.NameToLayer("Obstacle");
             // The ray length is DistanceToPlayer; any Obstacle hit before that hides the player.
-            RaycastHit[] rch = Physics.RaycastAll(ray, DistanceToPlayer, mask);
-            return rch.Length == 0;
+            RaycastHit[] hits = Physics.RaycastAll(ray, DistanceToPlayer, mask);
+            return hits.Length == 0;
         }
         else
         {

@@ -35,18 +35,18 @@ public class GameInfoPanelCenter : UIBasePanel {
 	}
 
 	private void RefreshEnemyIndicators(){
-		GameObject indicatorPrefab = null;
+		GameObject newIndicator = null;
 		Vector3 pos = Vector3.zero;
 		// Indicators are only ever added, never destroyed. Extra children beyond the enemy count
 		// are deactivated below.
 		while(transform.childCount < GameManager.Instance.EnemyManager.Enemies.Count){
-			indicatorPrefab = Instantiate(Resources.Load("Prefabs/UI/EnemyIndicator")) as GameObject;
-			pos = indicatorPrefab.transform.localPosition;
-			indicatorPrefab.transform.parent = transform;
+			newIndicator = Instantiate(Resources.Load("Prefabs/UI/EnemyIndicator")) as GameObject;
+			pos = newIndicator.transform.localPosition;
+			newIndicator.transform.parent = transform;
 			// Setting parent keeps the world position, so the prefab's local position is restored
 			// afterwards.
-			indicatorPrefab.transform.localPosition = pos;
-			indicatorPrefab.transform.localScale = Vector3.one;
+			newIndicator.transform.localPosition = pos;
+			newIndicator.transform.localScale = Vector3.one;
 		}
 		Transform childIndicator = null;
 		Enemy enemy = null;

@@ -18,8 +18,8 @@ public class ResolutionSwitchController : MonoBehaviour{
 		// If the HD atlas fails to load or no reference is set, widgets keep drawing from the
 		// reference atlas itself.
 		if (ReplacementAtlas && ReferenceAtlas){
-			UIAtlas ReferenceUIAtlas = ReferenceAtlas.GetComponent<UIAtlas>();
-			ReferenceUIAtlas.replacement = ReplacementAtlas.GetComponent<UIAtlas>();
+			UIAtlas referenceUIAtlas = ReferenceAtlas.GetComponent<UIAtlas>();
+			referenceUIAtlas.replacement = ReplacementAtlas.GetComponent<UIAtlas>();
 		}
 	}
 }

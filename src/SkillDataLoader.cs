@@ -4,7 +4,7 @@ public class SkillDataLoader {
     /// <summary>
     /// Built on first use by Load and never changed afterwards.
     /// </summary>
-    private static Dictionary<int, SkillItemData> mItemData = null;
+    private static Dictionary<int, SkillItemData> sItemData = null;
 
     /// <summary>
     /// Returns null for an unknown id.
@@ -12,15 +12,15 @@ public class SkillDataLoader {
     public static SkillItemData GetItemDataById(int skillId) {
         Load();
         SkillItemData result = null;
-        if (mItemData.ContainsKey(skillId)) {
-            result = mItemData[skillId];
+        if (sItemData.ContainsKey(skillId)) {
+            result = sItemData[skillId];
         }
         return result;
     }
 
     private static void Load() {
-        if (mItemData == null) {
-            mItemData = new Dictionary<int, SkillItemData>();
+        if (sItemData == null) {
+            sItemData = new Dictionary<int, SkillItemData>();
             // Arguments are id, then the active seconds for levels 1 to 5; each stays under the
             // 30 s cooldown.
             AddNewItemData(SkillItemData.SKILL_HIDE, 5.0f, 6.0f, 7.0f, 8.0f, 10.0f);
@@ -32,6 +32,6 @@ public class SkillDataLoader {
         SkillItemData data = new SkillItemData();
         data.Id = skillId;
         data.EffectValues = effectValues;
-        mItemData.Add(skillId, data);
+        sItemData.Add(skillId, data);
     }
 }

@@ -5,23 +5,19 @@ public class StageInspector {
     /// <summary>
     /// The key is this prefix plus the stage id, such as "unlocked_stage_3".
     /// </summary>
-    private const string STAGE_UNLOCK_PRIFIX = "unlocked_stage_";
+    private const string STAGE_UNLOCK_PREFIX = "unlocked_stage_";
 
     /// <summary>
     /// Only the presence of the key matters, not its stored value.
     /// </summary>
     public static bool IsUnlocked(int stageId) {
-        bool result = false;
-        string value = STAGE_UNLOCK_PRIFIX + stageId;
-        if (PlayerPrefs.HasKey(value)) {
-            result = true;
-        }
-        return result;
+        string key = STAGE_UNLOCK_PREFIX + stageId;
+        return PlayerPrefs.HasKey(key);
     }
 
     public static bool IsUserMoneyEnoughUnlock(int stageId) {
         // An unknown stage has price -1, so any money of zero or more passes.
-        return PlayerData.Money >= StageStaticInfoLoader.GetStageUnlockPriceById(stageId) ? true : false;
+        return PlayerData.Money >= StageStaticInfoLoader.GetStageUnlockPriceById(stageId);
     }
 
     public static bool PayForUnlock(int stageId) {
@@ -38,7 +34,7 @@ public class StageInspector {
     }
 
     private static void SetUnlocked(int stageId) {
-        string key = STAGE_UNLOCK_PRIFIX + stageId;
+        string key = STAGE_UNLOCK_PREFIX + stageId;
         PlayerPrefs.SetString(key, key);
         GameManager.Instance.SendMessage(GameEvent.UNLOCK_PAGE_SUCCESS);
     }

@@ -4,14 +4,14 @@ public class StageStaticInfoLoader {
     /// <summary>
     /// Built on first use by Load and never changed afterwards.
     /// </summary>
-    private static Dictionary<int, StageStaticInfo> mInfo = null;
+    private static Dictionary<int, StageStaticInfo> sInfo = null;
 
     public static StageStaticInfo GetInfoById(int stageId) {
         Load();
         StageStaticInfo result = null;
         // Returns null for an unknown id; the getters below turn that into -1.
-        if (mInfo.ContainsKey(stageId)) {
-            result = mInfo[stageId];
+        if (sInfo.ContainsKey(stageId)) {
+            result = sInfo[stageId];
         }
         return result;
     }
@@ -49,8 +49,8 @@ public class StageStaticInfoLoader {
     
     private static void Load() {
         // Lazy filling; calling a second time does nothing, so every getter may call it.
-        if (mInfo == null) {
-            mInfo = new Dictionary<int, StageStaticInfo>();
+        if (sInfo == null) {
+            sInfo = new Dictionary<int, StageStaticInfo>();
             // Arguments are id, unlock price, extra reward, enemy count, game time, bonus reward;
             // that order differs from the property order.
             AddNewStageInfo(1, 0      , 0   , 1, 180.0f, 100000);
@@ -72,6 +72,6 @@ public class StageStaticInfoLoader {
         info.DefaultEnemyCount = defaultEnemyCount;
         info.GameTime = gameTime;
         info.BonusReward = bonusReward;
-        mInfo.Add(stageId, info);
+        sInfo.Add(stageId, info);
     }
 }

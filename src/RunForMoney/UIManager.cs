@@ -74,7 +74,7 @@ namespace RunForMoney
             }
         }
 
-        private void AddPanelToContaner(string panelName, UIBasePanel targetPanel)
+        private void AddPanelToContainer(string panelName, UIBasePanel targetPanel)
         {
             if (mPanels == null)
             {
@@ -103,7 +103,7 @@ namespace RunForMoney
                 // A null result is cached as well, so that name keeps returning null until the
                 // next scene load.
                 foundPanel = UIPanelCreator.Create(panelName);
-                AddPanelToContaner(panelName, foundPanel);
+                AddPanelToContainer(panelName, foundPanel);
             }
             return foundPanel;
         }

@@ -84,7 +84,7 @@ namespace SyreVik.Framework
         //-------------------------------------------------------------------------
         // Internal Process
         //-------------------------------------------------------------------------
-        private void AddPanelToContaner(string panelName, UIBasePanel targetPanel)
+        private void AddPanelToContainer(string panelName, UIBasePanel targetPanel)
         {
             if(mPanels == null)
             {
@@ -105,20 +105,20 @@ namespace SyreVik.Framework
                 mPanels = new Dictionary<string, UIBasePanel>(); 
             }
 
-            UIBasePanel panelobj = null;
+            UIBasePanel foundPanel = null;
             // Unity's null check treats a destroyed panel as null, so that panel is loaded again
             // from its prefab.
             if(mPanels.ContainsKey(panelName) && mPanels[panelName] != null)
             {
-                panelobj = mPanels[panelName];
+                foundPanel = mPanels[panelName];
             }
             else
             {
-                panelobj = UIPanelCreator.Create(panelName);
+                foundPanel = UIPanelCreator.Create(panelName);
 
-                AddPanelToContaner(panelName, panelobj);
+                AddPanelToContainer(panelName, foundPanel);
             }
-            return panelobj;
+            return foundPanel;
         }
 
         public UIBasePanel ShowPanel(string panelName, string anchorName)
@@ -137,20 +137,20 @@ namespace SyreVik.Framework
             // If the anchor or the panel is missing, the errors are logged and the panel is
             // returned unshown, or null is returned.
             Transform anchorObject  = mAnchorCreator.GetAnchor(anchorName);
-            UIBasePanel targetPanelobj = GetPanel(panelName);
+            UIBasePanel targetPanel = GetPanel(panelName);
 
-            if(anchorObject != null && targetPanelobj != null)
+            if(anchorObject != null && targetPanel != null)
             {
-                targetPanelobj.Show(anchorObject,data);
+                targetPanel.Show(anchorObject,data);
             }
             else
             {
                 Debug.LogError("UIManager ShowPanel Error! anchorObject or targetPanel is null!");
                 Debug.LogError("anchorObject = " + anchorObject);
-                Debug.LogError("targetPanel = " + targetPanelobj);
+                Debug.LogError("targetPanel = " + targetPanel);
             }
 
-            return targetPanelobj;
+            return targetPanel;
         }
 
         public void HidePanel(string panelName)

@@ -4,7 +4,7 @@ namespace SyreVik.Framework.UI
 {
     /// <summary>
     /// A show or hide animation on one target. When it ends, the method named by
-    /// SetEventListenter is sent to the listener object.
+    /// SetEventListener is sent to the listener object.
     /// </summary>
     public abstract class BaseUIAnimation
     {
@@ -17,7 +17,7 @@ namespace SyreVik.Framework.UI
             mTarget = target;
         }
 
-        public void SetEventListenter (GameObject listener, string methodName)
+        public void SetEventListener (GameObject listener, string methodName)
         {
             mEventListener   = listener;
             mEventMethodName = methodName;

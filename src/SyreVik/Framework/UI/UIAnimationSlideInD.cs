@@ -16,14 +16,14 @@ namespace SyreVik.Framework.UI
                 return;
             }
 
-            Vector3 orginalPos = mTarget.transform.localPosition;
-            Vector3 startPos   = orginalPos;
+            Vector3 originalPos = mTarget.transform.localPosition;
+            Vector3 startPos   = originalPos;
             // Starts one screen height plus 300 below the origin; a 768-pixel screen gives y =
             // -1068. x and z keep their values.
             startPos.y = -(Screen.height + 300f);
             mTarget.transform.localPosition = startPos;
 
-            TweenPosition tweenPos = TweenPosition.Begin(mTarget, duration, orginalPos);
+            TweenPosition tweenPos = TweenPosition.Begin(mTarget, duration, originalPos);
             tweenPos.eventReceiver = mEventListener;
             tweenPos.callWhenFinished = mEventMethodName;
         }

@@ -16,14 +16,14 @@ namespace SyreVik.Framework.UI
                 return;
             }
 
-            Vector3 orginalPos = mTarget.transform.localPosition;
-            Vector3 startPos   = orginalPos;
+            Vector3 originalPos = mTarget.transform.localPosition;
+            Vector3 startPos   = originalPos;
             // The start x of -300 is fixed regardless of screen width. The tween returns to the
             // position read when Play was called.
             startPos.x = -300;
             mTarget.transform.localPosition = startPos;
 
-            TweenPosition tweenPos = TweenPosition.Begin(mTarget, duration, orginalPos);
+            TweenPosition tweenPos = TweenPosition.Begin(mTarget, duration, originalPos);
             tweenPos.eventReceiver = mEventListener;
             tweenPos.callWhenFinished = mEventMethodName;
         }

@@ -16,8 +16,8 @@ namespace SyreVik.Framework.UI
                 return;
             }
 
-            Vector3 orginalPos = mTarget.transform.localPosition;
-            Vector3 endPos   = orginalPos;
+            Vector3 originalPos = mTarget.transform.localPosition;
+            Vector3 endPos   = originalPos;
             // Ends at y = -1200 and stays there. UIBasePanel resets the position only after the
             // hide completes.
             endPos.y = -1200;

@@ -16,8 +16,8 @@ namespace SyreVik.Framework.UI
                 return;
             }
 
-            Vector3 orginalPos = mTarget.transform.localPosition;
-            Vector3 endPos   = orginalPos;
+            Vector3 originalPos = mTarget.transform.localPosition;
+            Vector3 endPos   = originalPos;
             // Ends at x = -650 with y and z unchanged. The position is restored by UIBasePanel
             // only after hiding.
             endPos.x = -650;

@@ -16,8 +16,8 @@ namespace SyreVik.Framework.UI
                 return;
             }
 
-            Vector3 orginalPos = mTarget.transform.localPosition;
-            Vector3 endPos   = orginalPos;
+            Vector3 originalPos = mTarget.transform.localPosition;
+            Vector3 endPos   = originalPos;
             // Ends at x = 650, the same offset SlideInR starts from. UIBasePanel restores the
             // position after hiding.
             endPos.x = 650;

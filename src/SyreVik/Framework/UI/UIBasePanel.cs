@@ -92,7 +92,7 @@ namespace SyreVik.Framework.UI
                     // The tween calls back by method name, so these strings must match
                     // ShowAnimationEnd and HideAnimationEnd exactly. Renaming a method breaks the
                     // callback with no compile error.
-                    anim.SetEventListenter(this.gameObject, "ShowAnimationEnd");
+                    anim.SetEventListener(this.gameObject, "ShowAnimationEnd");
                     anim.Play(ShowAnimationDuration);
                 }
             }
@@ -128,7 +128,7 @@ namespace SyreVik.Framework.UI
                 BaseUIAnimation anim = UIAnimationCreator.Create(HideAnimationType, AnimationTarget);
                 if (anim != null)
                 {
-                    anim.SetEventListenter(this.gameObject, "HideAnimationEnd");
+                    anim.SetEventListener(this.gameObject, "HideAnimationEnd");
                     anim.Play(HideAnimationDuration);
                 }
             }

@@ -21,8 +21,7 @@ namespace SyreVik.Framework.UI
             GameObject panelObj = GameObject.Instantiate(prefab) as GameObject;
             panelObj.SetActive(false);
 
-            UIBasePanel panelBase = panelObj.GetComponent<UIBasePanel>();
-            return panelBase;
+            return panelObj.GetComponent<UIBasePanel>();
         }
     }
 }
