@@ -63,7 +63,7 @@ public class AiStateChasing : AiState {
 
 		if (nextDirection == enemy.Direction) {
 			enemy.MoveForward();
-		} else if (((int)nextDirection) - ((int)enemy.Direction) == -1 || ((int)nextDirection) - ((int)enemy.Direction) == 3) {
+		} else if (nextDirection - enemy.Direction == -1 || nextDirection - enemy.Direction == 3) {
 			enemy.TurnLeft();
 		} else {
 			enemy.TurnRight();

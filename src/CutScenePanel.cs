@@ -47,10 +47,10 @@ public class CutScenePanel : UIBasePanel {
 		tp.eventReceiver = gameObject;
 		// The chain continues by method name, so renaming the next step breaks it.
 		tp.callWhenFinished = "SpawnCutSceneStay";
-		if (!TutorialPage.IsRead(2))
+		if (!TutorialPage.IsRead((int)TutorialPage.PAGE.HUNTER_RELEASED))
 		{
 			TutorialPage.TutorialData data = new TutorialPage.TutorialData();
-			data.Index = 2;
+			data.Index = (int)TutorialPage.PAGE.HUNTER_RELEASED;
 			UIManager.Instance.ShowPanel("TutorialPage", "AnchorCenter", data);
 		}
 	}

@@ -65,10 +65,10 @@ public class GameInfoPanel : UIBasePanel {
 	{
 		WarningRedFrame.enabled = true;
 		WarningWord.enabled = true;
-		if (!TutorialPage.IsRead(3))
+		if (!TutorialPage.IsRead((int)TutorialPage.PAGE.TARGETED))
 		{
 			TutorialPage.TutorialData data = new TutorialPage.TutorialData();
-			data.Index = 3;
+			data.Index = (int)TutorialPage.PAGE.TARGETED;
 			UIManager.Instance.ShowPanel("TutorialPage", "AnchorCenter", data);
 		}
 	}
@@ -83,7 +83,7 @@ public class GameInfoPanel : UIBasePanel {
 	{
 		mTimer.text = GameTool.TimeFormat(StageStaticInfoLoader.GetInfoById(GameManager.Instance.Maze.StageId).GameTime);
 		// Seeded with the 30 s string so no tick plays until the shown time differs from it.
-		mLastTimeString = GameTool.TimeFormat(TICK_TIME);;
+		mLastTimeString = GameTool.TimeFormat(TICK_TIME);
 		HideWarning();
 		mReward.text = "0";
 		RewardPerSecondLabel.text = "0";
@@ -119,10 +119,10 @@ public class GameInfoPanel : UIBasePanel {
 		ts.style = UITweener.Style.Once;
 		ts.method = UITweener.Method.EaseOut;
 		ts.eventReceiver = gameObject;
-		ts.callWhenFinished = "RewardPerSecondEmphasizeEndAnmation";
+		ts.callWhenFinished = "RewardPerSecondEmphasizeEndAnimation";
 	}
 	
-	void RewardPerSecondEmphasizeEndAnmation()
+	void RewardPerSecondEmphasizeEndAnimation()
 	{
 		TweenScale ts = TweenScale.Begin(RewardPerSecondLabel.transform.parent.gameObject, 0.25f, Vector3.one);
 		ts.style = UITweener.Style.Once;

@@ -67,10 +67,9 @@ public class MazeControlPanel : UIBasePanel {
 			}
 		}
 
-		// Skill 2 is rush and skill 1 is hide. Each value is the active time, passed to the same
-		// timer as the 30 cooldown.
-		mRushUsage = SkillDataLoader.GetItemDataById(2).GetEffectValueWithCurrentLevel();
-		mHideUsage = SkillDataLoader.GetItemDataById(1).GetEffectValueWithCurrentLevel();
+		// Each value is the active time, passed to the same timer as the 30 cooldown.
+		mRushUsage = SkillDataLoader.GetItemDataById(SkillItemData.SKILL_RUSH).GetEffectValueWithCurrentLevel();
+		mHideUsage = SkillDataLoader.GetItemDataById(SkillItemData.SKILL_HIDE).GetEffectValueWithCurrentLevel();
 
 		EnableRushButton(true);
 		ResetMaskScale();

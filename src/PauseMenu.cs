@@ -22,7 +22,7 @@ public class PauseMenu : MonoBehaviour {
 			GameManager.Instance.Stop();
 		}else if(gameObject.name.Equals("Help")){
 			TutorialPage.TutorialData data = new TutorialPage.TutorialData();
-			data.Index = 1;
+			data.Index = (int)TutorialPage.PAGE.BASIC_UI;
 			data.IsFullVer = true;
 			UIManager.Instance.ShowPanel("TutorialPage", "AnchorCenter", data);
 		}

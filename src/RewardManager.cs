@@ -52,7 +52,7 @@ public class RewardManager : MonoBehaviour
         {
             // Subtracting keeps the overshoot, so payouts stay at one per second on average; at
             // most one payout happens per frame.
-            mRewardTimer -= 1;
+            mRewardTimer -= REWARD_TIME;
             AddReward();
         }
     }

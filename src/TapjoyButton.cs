@@ -10,6 +10,6 @@ public class TapjoyButton : MonoBehaviour
 	
 	void OnClick()
 	{
-		Debug.Log((object)"TapjoyButton clicked");
+		Debug.Log("TapjoyButton clicked");
 	}
 }

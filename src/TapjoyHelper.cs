@@ -91,8 +91,7 @@ public class TapjoyHelper : MonoBehaviour {
         Debug.Log("TapjoyHelper:Receive Currency {" + points + "} from Tapjoy");
         // int.Parse throws on non-numeric text or on a value outside int range, and then Money is
         // unchanged. "250" adds 250 and "-50" subtracts 50.
-        int totalData = int.Parse(points);
-        PlayerData.Money += totalData;
+        PlayerData.Money += int.Parse(points);
     }
 
     #endregion

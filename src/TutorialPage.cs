@@ -177,7 +177,7 @@ public class TutorialPage : UIBasePanel
 			string pageName = PAGE_PREFIX + index.ToString();
 			// Stick control swaps page 1 for its "_1" variant; the choice is cached, so a later
 			// control change is not reflected.
-			if ( IsStickControl() && index == 1) {
+			if ( IsStickControl() && index == (int)PAGE.BASIC_UI) {
 				pageName = PAGE_PREFIX + index + "_1";
 			}
 
@@ -209,8 +209,8 @@ public class TutorialPage : UIBasePanel
         // A missing setting counts as stick control, the same as a stored 0.
         if(PlayerPrefs.HasKey("PLAYER_SETTING_CONTROL"))
         {
-            int isStick = PlayerPrefs.GetInt("PLAYER_SETTING_CONTROL");
-            if(isStick == 0)
+            int controlSetting = PlayerPrefs.GetInt("PLAYER_SETTING_CONTROL");
+            if(controlSetting == 0)
             {
                 return true;
             }

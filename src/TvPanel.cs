@@ -34,8 +34,7 @@ public class TvPanel : UIBasePanel {
 			
 #endif
 
-			string descString = string.Format( Localization.Localize("COPYRIGHT_DESC"),  gameTitle);
-			DescLabel.text = descString;
+			DescLabel.text = string.Format( Localization.Localize("COPYRIGHT_DESC"),  gameTitle);
 		}
 
 

@@ -285,10 +285,10 @@ namespace RunForMoney
         /// </summary>
         private void ShowPreGame()
         {
-            if (!TutorialPage.IsRead(1))
+            if (!TutorialPage.IsRead((int)TutorialPage.PAGE.BASIC_UI))
             {
                 TutorialPage.TutorialData data = new TutorialPage.TutorialData();
-                data.Index = 1;
+                data.Index = (int)TutorialPage.PAGE.BASIC_UI;
                 UIManager.Instance.ShowPanel("TutorialPage", "AnchorCenter", data);
             }
             else

@@ -17,8 +17,7 @@ namespace RunForMoney
             GameObject newPanelObject = UnityEngine.Object.Instantiate(prefab) as GameObject;
             newPanelObject.SetActive(false);
             // Returns null unless the prefab root carries a UIBasePanel.
-            UIBasePanel basePanel = newPanelObject.GetComponent<UIBasePanel>();
-            return basePanel;
+            return newPanelObject.GetComponent<UIBasePanel>();
         }
     }
 }

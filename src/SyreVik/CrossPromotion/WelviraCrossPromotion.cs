@@ -39,8 +39,7 @@ namespace SyreVik.CrossPromotion
 						return;
 					}
 					
-					AdDataSetting theLoginSetting = JsonSerializer.s_JsonSerializer.Deserialize<AdDataSetting>( inResult );
-					sLoginAdDataSetting = theLoginSetting;
+					sLoginAdDataSetting = JsonSerializer.s_JsonSerializer.Deserialize<AdDataSetting>( inResult );
 					
 					if( inCallback != null )
 						inCallback( sLoginAdDataSetting );
@@ -165,8 +164,8 @@ namespace SyreVik.CrossPromotion
 				AssetBundle bundle = www.assetBundle;
 				if( bundle != null )
 				{
-					GameObject AdPrefab = bundle.Load( nextAd.BundleName, typeof( GameObject ) ) as GameObject;
-					GameObject theGameObject = GameObject.Instantiate( AdPrefab ) as GameObject;
+					GameObject adPrefab = bundle.Load( nextAd.BundleName, typeof( GameObject ) ) as GameObject;
+					GameObject theGameObject = GameObject.Instantiate( adPrefab ) as GameObject;
 					AdItem newAdItem = theGameObject.AddComponent<AdItem>();
 					newAdItem.Data = nextAd;
 					ShowAdBoard( newAdItem );
