@@ -1,4 +1,4 @@
-// The library caller's part for the README's example (jobs L4, L5): what a game that uses the
+// The library caller's part for the README's example: what a game that uses the
 // entry point and localization libraries would hand in. Reached from the start with `call`.
 using System;
 using SyreVik.Framework;
